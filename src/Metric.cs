@@ -1,5 +1,3 @@
-using Box.Metrics.Reporter;
-
 namespace Box.Metrics.Reporter.Metrics
 {
     public abstract class Metric
