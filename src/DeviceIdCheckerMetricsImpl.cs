@@ -53,20 +53,20 @@ namespace Box.Utilities.Util
         /// </summary>
         private void RecordMetric(MetricsConfig.EventTypes type, string result = "", string result_details = "")
         {
-            DeviceIdMetric metrics = new DeviceIdMetric(
+            DeviceIdMetric metric = new DeviceIdMetric(
                 isPerMachine ? Metric.InstalationTypes.PerMachine : Metric.InstalationTypes.PerUser, type);
-            metrics.Result = result;
-            metrics.ResultDetails = result_details;
+            metric.Result = result;
+            metric.ResultDetails = result_details;
 
             // The endpoint is only used on this branch and the sender only on the other, so each
             // needs to be set only for its install type.
             if (isPerMachine)
             {
-                DirectMetricsSender.SendMetricToJsonGen204Async(metrics.Name, metrics.Data(), this.metricsEndpoint);
+                DirectMetricsSender.SendMetricToJsonGen204Async(metric.Name, metric.Data(), this.metricsEndpoint);
             }
             else
             {
-                this.metricsSender.RecordSingleMetricAsync(metrics.Name, metrics.Data());
+                this.metricsSender.RecordSingleMetricAsync(metric.Name, metric.Data());
             }
 
             // This logs after the send call returns, not after delivery, since neither async send
